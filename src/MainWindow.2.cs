@@ -659,5 +659,59 @@ namespace EvolutionMailMigrator
             }
         }
         #endregion
+
+        private TreeNode rootNode;
+        internal string strSourceDirectory;
+        private string fileNameStarBook1;
+        internal bool srcFileTree, splitImportByFolder, mboxBuildFullTree, stopMigration;
+
+        delegate void Add(TreeNode parent, string text, int imageIndex, int selectedImageIndex);
+
+        /// <summary>
+        /// Adds a node named and labelled text under parent, or at the top of the tree when parent
+        /// is null, and leaves it in rootNode for the caller to read.
+        /// </summary>
+        private void Add1(TreeNode parent, string text, int imageIndex, int selectedImageIndex)
+        {
+            TreeNodeCollection nodes = parent == null ? treeView1.Nodes : parent.Nodes;
+            this.rootNode = nodes.Add(text, text, imageIndex, selectedImageIndex);
+        }
+
+        /// <summary>
+        /// Whether the file is mail that this program reads: its first line begins with "From "
+        /// (an mbox) or is a header field (one message). Throws when the file can't be read.
+        /// </summary>
+        internal bool IsFormatSupported(string path)
+        {
+            string line;
+            using (StreamReader reader = new StreamReader(path))
+            {
+                line = reader.ReadLine();
+            }
+            if (line == null)
+                return false;
+            if (line.StartsWith("From ", StringComparison.Ordinal))
+                return true;
+            int colon = line.IndexOf(':');
+            if (colon <= 0)
+                return false;
+            for (int i = 0; i < colon; i++)
+            {
+                if (line[i] <= ' ' || line[i] > '~')
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Called on the worker thread when the tree is filled.
+        /// </summary>
+        private void TreeFillCompleted()
+        {
+            treeView1.Invoke(new MethodInvoker(delegate
+            {
+                treeView1.ExpandAll();
+            }));
+        }
     }
 }

@@ -5,6 +5,13 @@ namespace EvolutionMailMigrator
 {
     public partial class MainWindow : Form
 	{
+		private int c9573d08d341b6c588a26d04b21fd1052;
+
+		public MainWindow()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Fills the caller's texts from the current mode value. Values outside 0 to 6 leave every
 		/// argument unchanged, so callers should preset them.
