@@ -37,6 +37,8 @@ namespace EvolutionMailMigrator
             {
                 string dir = string.Empty;
                 string[] dirs = Directory.GetDirectories(strSourcePath, "*", SearchOption.TopDirectoryOnly);
+                // Mono joins paths with '/': the code below reads them in the backslash form.
+                dirs = Array.ConvertAll(dirs, p => p.Replace(Path.DirectorySeparatorChar, '\\'));
                 foreach (string d in dirs)
                 {
                     dir = d;
@@ -580,6 +582,7 @@ namespace EvolutionMailMigrator
                 {
                     string topMostFolder = string.Empty;
                     string[] list2 = openMBOXFileDialog1.FileNames;
+                    list2 = Array.ConvertAll(list2, p => p.Replace(Path.DirectorySeparatorChar, '\\'));
                     int mcount = list2.Length;
                     // With no files chosen, nothing is added and TreeFillCompleted is not called.
                     if (list2.Length > 0)
@@ -704,13 +707,16 @@ namespace EvolutionMailMigrator
         }
 
         /// <summary>
-        /// Called on the worker thread when the tree is filled.
+        /// Called on the worker thread when the tree is filled: on the UI thread it expands the
+        /// tree and enables again the buttons that start a fill.
         /// </summary>
         private void TreeFillCompleted()
         {
             treeView1.Invoke(new MethodInvoker(delegate
             {
                 treeView1.ExpandAll();
+                scanButton.Enabled = true;
+                openMboxButton.Enabled = true;
             }));
         }
     }

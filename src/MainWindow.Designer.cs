@@ -5,18 +5,63 @@ namespace EvolutionMailMigrator
         internal System.Windows.Forms.TreeView treeView1;
         internal System.Windows.Forms.TextBox textBox1;
         internal System.Windows.Forms.OpenFileDialog openMBOXFileDialog1;
+        internal System.Windows.Forms.Button scanButton;
+        internal System.Windows.Forms.Button openMboxButton;
+        internal System.Windows.Forms.Button stopButton;
+        internal System.Windows.Forms.CheckBox splitByFolderCheckBox;
+        internal System.Windows.Forms.CheckBox buildFullTreeCheckBox;
 
         private void InitializeComponent()
         {
             this.treeView1 = new System.Windows.Forms.TreeView();
             this.textBox1 = new System.Windows.Forms.TextBox();
             this.openMBOXFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.scanButton = new System.Windows.Forms.Button();
+            this.openMboxButton = new System.Windows.Forms.Button();
+            this.stopButton = new System.Windows.Forms.Button();
+            this.splitByFolderCheckBox = new System.Windows.Forms.CheckBox();
+            this.buildFullTreeCheckBox = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
             //
             // textBox1
             //
             this.textBox1.Location = new System.Drawing.Point(12, 12);
             this.textBox1.Size = new System.Drawing.Size(360, 20);
+            //
+            // scanButton
+            //
+            this.scanButton.Location = new System.Drawing.Point(384, 10);
+            this.scanButton.Size = new System.Drawing.Size(75, 23);
+            this.scanButton.Text = "Scan";
+            this.scanButton.Click += new System.EventHandler(this.scanButton_Click);
+            //
+            // openMboxButton
+            //
+            this.openMboxButton.Location = new System.Drawing.Point(465, 10);
+            this.openMboxButton.Size = new System.Drawing.Size(75, 23);
+            this.openMboxButton.Text = "mbox...";
+            this.openMboxButton.Click += new System.EventHandler(this.openMboxButton_Click);
+            //
+            // stopButton
+            //
+            this.stopButton.Location = new System.Drawing.Point(546, 10);
+            this.stopButton.Size = new System.Drawing.Size(75, 23);
+            this.stopButton.Text = "Stop";
+            this.stopButton.Click += new System.EventHandler(this.stopButton_Click);
+            //
+            // splitByFolderCheckBox
+            //
+            this.splitByFolderCheckBox.Location = new System.Drawing.Point(12, 40);
+            this.splitByFolderCheckBox.Size = new System.Drawing.Size(170, 24);
+            this.splitByFolderCheckBox.Text = "Split by folder";
+            this.splitByFolderCheckBox.CheckedChanged += new System.EventHandler(this.splitByFolderCheckBox_CheckedChanged);
+            //
+            // buildFullTreeCheckBox
+            //
+            this.buildFullTreeCheckBox.Location = new System.Drawing.Point(190, 40);
+            this.buildFullTreeCheckBox.Size = new System.Drawing.Size(182, 24);
+            this.buildFullTreeCheckBox.Text = "mbox: first 25 files";
+            this.buildFullTreeCheckBox.CheckedChanged += new System.EventHandler(this.buildFullTreeCheckBox_CheckedChanged);
             //
             // treeView1
             //
@@ -32,6 +77,11 @@ namespace EvolutionMailMigrator
             this.ClientSize = new System.Drawing.Size(640, 462);
             this.Controls.Add(this.textBox1);
             this.Controls.Add(this.treeView1);
+            this.Controls.Add(this.scanButton);
+            this.Controls.Add(this.openMboxButton);
+            this.Controls.Add(this.stopButton);
+            this.Controls.Add(this.splitByFolderCheckBox);
+            this.Controls.Add(this.buildFullTreeCheckBox);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -1,3 +1,5 @@
+using System;
+using System.Threading;
 using System.Windows.Forms;
 using NReco.PdfGenerator;
 
@@ -10,6 +12,49 @@ namespace EvolutionMailMigrator
 		public MainWindow()
 		{
 			InitializeComponent();
+		}
+
+		private void scanButton_Click(object sender, EventArgs e)
+		{
+			StartFill(false);
+		}
+
+		private void openMboxButton_Click(object sender, EventArgs e)
+		{
+			if (openMBOXFileDialog1.ShowDialog() == DialogResult.OK)
+			{
+				StartFill(true);
+			}
+		}
+
+		/// <summary>
+		/// Starts FillTree on a background thread, from the folder in textBox1 or from the chosen
+		/// mbox files. TreeFillCompleted enables the two buttons again.
+		/// </summary>
+		internal void StartFill(bool fromMboxFiles)
+		{
+			strSourceDirectory = textBox1.Text;
+			srcFileTree = fromMboxFiles;
+			stopMigration = false;
+			treeView1.Nodes.Clear();
+			scanButton.Enabled = false;
+			openMboxButton.Enabled = false;
+			new Thread(FillTree) { IsBackground = true }.Start();
+		}
+
+		private void stopButton_Click(object sender, EventArgs e)
+		{
+			stopMigration = true;
+		}
+
+		private void splitByFolderCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			splitImportByFolder = splitByFolderCheckBox.Checked;
+		}
+
+		private void buildFullTreeCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			mboxBuildFullTree = buildFullTreeCheckBox.Checked;
 		}
 
 		/// <summary>
