@@ -10,6 +10,12 @@ namespace EvolutionMailMigrator
         internal System.Windows.Forms.Button stopButton;
         internal System.Windows.Forms.CheckBox splitByFolderCheckBox;
         internal System.Windows.Forms.CheckBox buildFullTreeCheckBox;
+        internal System.Windows.Forms.NumericUpDown modeUpDown;
+        internal System.Windows.Forms.Label modeLabel1;
+        internal System.Windows.Forms.Label modeLabel2;
+        internal System.Windows.Forms.Label modeLabel3;
+        internal System.Windows.Forms.Label modeLabel4;
+        internal System.Windows.Forms.Label modeLabel5;
 
         private void InitializeComponent()
         {
@@ -21,6 +27,12 @@ namespace EvolutionMailMigrator
             this.stopButton = new System.Windows.Forms.Button();
             this.splitByFolderCheckBox = new System.Windows.Forms.CheckBox();
             this.buildFullTreeCheckBox = new System.Windows.Forms.CheckBox();
+            this.modeUpDown = new System.Windows.Forms.NumericUpDown();
+            this.modeLabel1 = new System.Windows.Forms.Label();
+            this.modeLabel2 = new System.Windows.Forms.Label();
+            this.modeLabel3 = new System.Windows.Forms.Label();
+            this.modeLabel4 = new System.Windows.Forms.Label();
+            this.modeLabel5 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             //
             // textBox1
@@ -68,6 +80,26 @@ namespace EvolutionMailMigrator
             this.treeView1.Location = new System.Drawing.Point(12, 70);
             this.treeView1.Size = new System.Drawing.Size(360, 380);
             //
+            // modeUpDown
+            //
+            this.modeUpDown.Location = new System.Drawing.Point(384, 70);
+            this.modeUpDown.Maximum = new decimal(new int[] { 6, 0, 0, 0 });
+            this.modeUpDown.Size = new System.Drawing.Size(60, 20);
+            this.modeUpDown.ValueChanged += new System.EventHandler(this.modeUpDown_ValueChanged);
+            //
+            // modeLabel1 to modeLabel5
+            //
+            this.modeLabel1.Location = new System.Drawing.Point(384, 100);
+            this.modeLabel1.Size = new System.Drawing.Size(240, 20);
+            this.modeLabel2.Location = new System.Drawing.Point(384, 125);
+            this.modeLabel2.Size = new System.Drawing.Size(240, 20);
+            this.modeLabel3.Location = new System.Drawing.Point(384, 150);
+            this.modeLabel3.Size = new System.Drawing.Size(240, 20);
+            this.modeLabel4.Location = new System.Drawing.Point(384, 175);
+            this.modeLabel4.Size = new System.Drawing.Size(240, 20);
+            this.modeLabel5.Location = new System.Drawing.Point(384, 200);
+            this.modeLabel5.Size = new System.Drawing.Size(240, 20);
+            //
             // openMBOXFileDialog1
             //
             this.openMBOXFileDialog1.Multiselect = true;
@@ -82,6 +114,12 @@ namespace EvolutionMailMigrator
             this.Controls.Add(this.stopButton);
             this.Controls.Add(this.splitByFolderCheckBox);
             this.Controls.Add(this.buildFullTreeCheckBox);
+            this.Controls.Add(this.modeUpDown);
+            this.Controls.Add(this.modeLabel1);
+            this.Controls.Add(this.modeLabel2);
+            this.Controls.Add(this.modeLabel3);
+            this.Controls.Add(this.modeLabel4);
+            this.Controls.Add(this.modeLabel5);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -12,6 +12,23 @@ namespace EvolutionMailMigrator
 		public MainWindow()
 		{
 			InitializeComponent();
+			modeUpDown_ValueChanged(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Shows the texts of the mode chosen in modeUpDown. A text that the mode leaves unchanged
+		/// keeps what the label showed.
+		/// </summary>
+		private void modeUpDown_ValueChanged(object sender, EventArgs e)
+		{
+			c9573d08d341b6c588a26d04b21fd1052 = (int)modeUpDown.Value;
+			string text1 = modeLabel1.Text, text2 = modeLabel2.Text, text3 = modeLabel3.Text, text4 = modeLabel4.Text, text5 = modeLabel5.Text;
+			LoadModeTexts(ref text1, ref text2, ref text3, ref text4, ref text5);
+			modeLabel1.Text = text1;
+			modeLabel2.Text = text2;
+			modeLabel3.Text = text3;
+			modeLabel4.Text = text4;
+			modeLabel5.Text = text5;
 		}
 
 		private void scanButton_Click(object sender, EventArgs e)

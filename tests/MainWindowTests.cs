@@ -155,6 +155,19 @@ namespace Migrator.Tests
         }
 
         [Fact]
+        public void ModeShowsItsTexts()
+        {
+            using (MainWindow window = new MainWindow())
+            {
+                Label[] labels = { window.modeLabel1, window.modeLabel2, window.modeLabel3, window.modeLabel4, window.modeLabel5 };
+                Assert.Equal(new[] { "29278", "29313", "29334", "29357", "29376" }, labels.Select(l => l.Text));
+
+                window.modeUpDown.Value = 6;
+                Assert.Equal(new[] { "29895", "29910", "29941", "29972", "29376" }, labels.Select(l => l.Text));
+            }
+        }
+
+        [Fact]
         public void IsFormatSupportedTakesMboxAndSingleMessagesOnly()
         {
             using (MainWindow window = new MainWindow())
