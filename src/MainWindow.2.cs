@@ -582,6 +582,7 @@ namespace EvolutionMailMigrator
                 {
                     string topMostFolder = string.Empty;
                     string[] list2 = openMBOXFileDialog1.FileNames;
+                    // As in FillNodes, Mono's '/'-joined paths are read in the backslash form.
                     list2 = Array.ConvertAll(list2, p => p.Replace(Path.DirectorySeparatorChar, '\\'));
                     int mcount = list2.Length;
                     // With no files chosen, nothing is added and TreeFillCompleted is not called.
