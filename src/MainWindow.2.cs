@@ -98,12 +98,11 @@ namespace EvolutionMailMigrator
                     {
                         // The subfolder is a maildir part (cur, new or tmp), so strSourcePath
                         // itself holds mail. It is shown as one "ALL N items" node, and the loop
-                        // moves on without recursing into the part. The test matches the text
-                        // anywhere in the path, so a folder named e.g. "current" also takes this
-                        // branch.
-                        if (d.LastIndexOf(@"\cur") != -1 ||
-                            d.LastIndexOf(@"\new") != -1 ||
-                            d.LastIndexOf(@"\tmp") != -1)
+                        // moves on without recursing into the part. Only the folder's own name is
+                        // tested, so a folder named e.g. "current" is listed as a folder.
+                        if (filename == "cur" ||
+                            filename == "new" ||
+                            filename == "tmp")
                         {
                             dir = strSourcePath;
 
@@ -249,9 +248,9 @@ namespace EvolutionMailMigrator
                     {
                         // Below the levels handled above, maildir parts are skipped rather than
                         // shown as folders of their own.
-                        if (d.LastIndexOf(@"\cur") != -1 ||
-                        d.LastIndexOf(@"\new") != -1 ||
-                        d.LastIndexOf(@"\tmp") != -1)
+                        if (filename == "cur" ||
+                        filename == "new" ||
+                        filename == "tmp")
                         {
                             continue;
                         }

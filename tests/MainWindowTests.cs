@@ -10,11 +10,11 @@ namespace Migrator.Tests
 {
     public class MainWindowTests : IDisposable
     {
-        // Test folders lie under the home folder: a path part named cur, new or tmp, as the
-        // temporary folder is, would make the scan read every folder as a maildir part.
+        // Test folders lie in one whose name begins with "tmp", which the scan must not read as a
+        // maildir part.
         private readonly string root = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.UserProfile),
-            "migrator-test-" + Guid.NewGuid().ToString("N"));
+            "tmp-migrator-test-" + Guid.NewGuid().ToString("N"));
 
         public MainWindowTests()
         {
