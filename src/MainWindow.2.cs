@@ -215,12 +215,13 @@ namespace EvolutionMailMigrator
                             dir = strSourcePath + @"\";
                             string allName = "ALL " + " " + count + " items";
 
-                            string searchMbox = "ALL ";
+                            string searchMbox = "ALL " + " ";
                             bool foundMbox = false;
-                            // The "ALL " node is matched case-insensitively by prefix, because its
-                            // count is part of the name. Since cur, new and tmp all land here, the
-                            // first of them creates the node and the later ones only refresh its
-                            // Tag. The count is not recomputed.
+                            // The "ALL" node is matched by its name up to the count, because the
+                            // count is part of the name. A folder's label has one space after the
+                            // folder name, so a folder named e.g. "All Mail" is not taken. Since
+                            // cur, new and tmp all land here, the first of them creates the node
+                            // and the later ones only refresh its Tag. The count is not recomputed.
                             for (int kk = 0; kk < RootNode.Nodes.Count; kk++)
                             {
                                 string key = RootNode.Nodes[kk].Name;

@@ -72,13 +72,14 @@ namespace Migrator.Tests
             Write("tmp/4", "Subject: 4\n");
             Write(".Sent/cur/5", "Subject: 5\n");
             Write("Plain/notes.txt", "notes\n");
+            Write("All Mail/cur/6", "Subject: 6\n");
             using (MainWindow window = Open())
             {
                 window.textBox1.Text = root;
                 TreeNode source = Fill(window, false);
 
                 Assert.Equal(root + " 0 items", source.Text);
-                Assert.Equal(new[] { "ALL  4 items", "Plain 0 items", "Sent 1 items" }, Texts(source));
+                Assert.Equal(new[] { "ALL  4 items", "All Mail 1 items", "Plain 0 items", "Sent 1 items" }, Texts(source));
             }
         }
 
