@@ -28,8 +28,8 @@ namespace EvolutionMailMigrator
         /// Walks the direct subfolders of strSourcePath and adds one tree node per mail folder
         /// under RootNode, recursing into each new node. Any exception is swallowed, so an
         /// unreadable folder is left out of the tree and the scan does not stop. Nodes are found
-        /// again by prefix on Name, which holds the "name N items" label, so they must be matched
-        /// by prefix and not by equality.
+        /// again on Name, which holds the "name N items" label, so the "ALL" node and the parts of
+        /// a hierarchical name are matched by prefix.
         /// </summary>
         private void FillNodes(string strSourcePath, TreeNode RootNode)
         {
@@ -480,13 +480,13 @@ namespace EvolutionMailMigrator
                         }
                         else
                         {
-                            // A matching node found by case-insensitive prefix is reused, so a
-                            // folder whose label starts with an existing label merges into it.
+                            // A node with the same label, in any case, is reused, so folders of one
+                            // name met again through an "mbox" folder merge into one node.
                             bool foundMbox = false;
                             for (int kk = 0; kk < RootNode.Nodes.Count; kk++)
                             {
                                 string key = RootNode.Nodes[kk].Name;
-                                if (key.IndexOf(folderName, 0, StringComparison.OrdinalIgnoreCase) == 0)
+                                if (string.Equals(key, folderName, StringComparison.OrdinalIgnoreCase))
                                 {
                                     foundMbox = true;
                                     j = RootNode.Nodes[kk];

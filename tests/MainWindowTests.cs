@@ -90,13 +90,14 @@ namespace Migrator.Tests
             Write("Inbox/new/2", "Subject: 2\n");
             Write("mbox/Archive/cur/3", "Subject: 3\n");
             Write("Work/backup/cur/4", "Subject: 4\n");
+            Write("Workshop/cur/5", "Subject: 5\n");
             using (MainWindow window = Open())
             {
                 window.textBox1.Text = root;
                 window.splitByFolderCheckBox.Checked = true;
                 TreeNode source = Fill(window, false);
 
-                Assert.Equal(new[] { "Archive", "Inbox", "Work" }, Texts(source));
+                Assert.Equal(new[] { "Archive", "Inbox", "Work", "Workshop" }, Texts(source));
                 foreach (TreeNode folder in source.Nodes)
                 {
                     string expected = folder.Text == "Inbox" ? "ALL  2 items" : "ALL  1 items";
