@@ -235,11 +235,11 @@ namespace EvolutionMailMigrator
 
                             if (foundMbox == false)
                             {
-                                // Invoke runs Add1 on the UI thread and waits for it. The new node
-                                // is then read back from this.rootNode, so that read must stay
+                                // Invoke runs AddNode on the UI thread and waits for it. The new node
+                                // is then read back from this.addedNode, so that read must stay
                                 // right after the call.
-                                treeView1.Invoke(new Add(Add1), RootNode, allName, 2, 2);
-                                TreeNode dNode = this.rootNode;
+                                treeView1.Invoke(new Add(AddNode), RootNode, allName, 2, 2);
+                                TreeNode dNode = this.addedNode;
                                 dNode.Tag = dir + @"\";
                             }
                             continue;
@@ -456,8 +456,8 @@ namespace EvolutionMailMigrator
 
                                     if (foundOne1 == false)
                                     {
-                                        treeView1.Invoke(new Add(Add1), node, dirName, 2, 2);
-                                        TreeNode dNode = this.rootNode;
+                                        treeView1.Invoke(new Add(AddNode), node, dirName, 2, 2);
+                                        TreeNode dNode = this.addedNode;
                                         dNode.Tag = string.Empty;
                                         folderName = folderName.Replace(dirName + @"\", "");
                                         node = dNode;
@@ -470,8 +470,8 @@ namespace EvolutionMailMigrator
                                     // above.
                                     if (RootNode.Nodes.ContainsKey(fullname) == false)
                                     {
-                                        treeView1.Invoke(new Add(Add1), node, fullname, 2, 2);
-                                        j = this.rootNode;
+                                        treeView1.Invoke(new Add(AddNode), node, fullname, 2, 2);
+                                        j = this.addedNode;
                                         j.Tag = dir + @"\";
                                     }
                                     break;
@@ -495,8 +495,8 @@ namespace EvolutionMailMigrator
                             }
                             if (foundMbox == false)
                             {
-                                treeView1.Invoke(new Add(Add1), RootNode, folderName, 2, 2);
-                                j = this.rootNode;
+                                treeView1.Invoke(new Add(AddNode), RootNode, folderName, 2, 2);
+                                j = this.addedNode;
                                 // The Tag holds the folder path followed by a backslash. It is the
                                 // value later read as this node's source.
                                 j.Tag = dir + @"\";
@@ -531,8 +531,8 @@ namespace EvolutionMailMigrator
 
                 if (srcFileTree == false)
                 {
-                    treeView1.Invoke(new Add(Add1), null, System.Environment.MachineName, 0, 0);
-                    rootNode = this.rootNode;
+                    treeView1.Invoke(new Add(AddNode), null, System.Environment.MachineName, 0, 0);
+                    rootNode = this.addedNode;
 
                     string count = string.Empty;
 
@@ -567,9 +567,9 @@ namespace EvolutionMailMigrator
                         count = strSourceDirectory;
                     }
 
-                    treeView1.Invoke(new Add(Add1), rootNode, count, 2, 2);
+                    treeView1.Invoke(new Add(AddNode), rootNode, count, 2, 2);
 
-                    rootNode = this.rootNode;
+                    rootNode = this.addedNode;
                     // The source node's Tag is strSourceDirectory, while the scan starts from
                     // textBox1.Text. The two must be the same path for the "ALL" handling in
                     // FillNodes.
@@ -597,10 +597,10 @@ namespace EvolutionMailMigrator
                             // which becomes strSourceDirectory and the single source node.
                             strSourceDirectory = list2[0].ToString().Substring(0, ind);
 
-                            treeView1.Invoke(new Add(Add1), null, System.Environment.MachineName, 0, 0);
-                            TreeNode rootNodeMbox = this.rootNode;
-                            treeView1.Invoke(new Add(Add1), rootNodeMbox, strSourceDirectory, 2, 2);
-                            rootNode = this.rootNode;
+                            treeView1.Invoke(new Add(AddNode), null, System.Environment.MachineName, 0, 0);
+                            TreeNode rootNodeMbox = this.addedNode;
+                            treeView1.Invoke(new Add(AddNode), rootNodeMbox, strSourceDirectory, 2, 2);
+                            rootNode = this.addedNode;
                             rootNode.Tag = strSourceDirectory;
 
                             // With mboxBuildFullTree set, at most the first 25 selected files
@@ -643,8 +643,8 @@ namespace EvolutionMailMigrator
                                 // in Tag.
                                 if (issFile == true)
                                 {
-                                    treeView1.Invoke(new Add(Add1), rootNode, mboxName, 23, 23);
-                                    TreeNode dNode = this.rootNode;
+                                    treeView1.Invoke(new Add(AddNode), rootNode, mboxName, 23, 23);
+                                    TreeNode dNode = this.addedNode;
                                     dNode.Tag = mbox;
                                 }
                             }
@@ -664,7 +664,7 @@ namespace EvolutionMailMigrator
         }
         #endregion
 
-        private TreeNode rootNode;
+        private TreeNode addedNode;
         internal string strSourceDirectory;
         private string fileNameStarBook1;
         internal bool srcFileTree, splitImportByFolder, mboxBuildFullTree, stopMigration;
@@ -673,12 +673,12 @@ namespace EvolutionMailMigrator
 
         /// <summary>
         /// Adds a node named and labelled text under parent, or at the top of the tree when parent
-        /// is null, and leaves it in rootNode for the caller to read.
+        /// is null, and leaves it in addedNode for the caller to read.
         /// </summary>
-        private void Add1(TreeNode parent, string text, int imageIndex, int selectedImageIndex)
+        private void AddNode(TreeNode parent, string text, int imageIndex, int selectedImageIndex)
         {
             TreeNodeCollection nodes = parent == null ? treeView1.Nodes : parent.Nodes;
-            this.rootNode = nodes.Add(text, text, imageIndex, selectedImageIndex);
+            this.addedNode = nodes.Add(text, text, imageIndex, selectedImageIndex);
         }
 
         /// <summary>
