@@ -22,7 +22,7 @@ using LotusNotesNETCOM = Domino;
 
 namespace EvolutionMailMigrator
 {
-    public partial class MainWindow : System.Windows.Forms.Form
+    public partial class MainWindow : Form
     {
         /// <summary>
         /// Walks the direct subfolders of strSourcePath and adds one tree node per mail folder
@@ -155,8 +155,7 @@ namespace EvolutionMailMigrator
                                             {
                                                 try
                                                 {
-                                                    string dd = dir2;
-                                                    subitems = Directory.GetFiles(dd,
+                                                    subitems = Directory.GetFiles(dir2,
                                                         "*", SearchOption.TopDirectoryOnly);
                                                     count += subitems.Length;
                                                 }
@@ -175,8 +174,7 @@ namespace EvolutionMailMigrator
                                             {
                                                 try
                                                 {
-                                                    string dd = dir2;
-                                                    subitems = Directory.GetFiles(dd,
+                                                    subitems = Directory.GetFiles(dir2,
                                                         "*", SearchOption.TopDirectoryOnly);
                                                     count += subitems.Length;
                                                 }
@@ -195,8 +193,7 @@ namespace EvolutionMailMigrator
                                             {
                                                 try
                                                 {
-                                                    string dd = dir2;
-                                                    subitems = Directory.GetFiles(dd,
+                                                    subitems = Directory.GetFiles(dir2,
                                                         "*", SearchOption.TopDirectoryOnly);
                                                     count += subitems.Length;
                                                 }
@@ -239,8 +236,7 @@ namespace EvolutionMailMigrator
                                 // is then read back from this.addedNode, so that read must stay
                                 // right after the call.
                                 treeView1.Invoke(new Add(AddNode), RootNode, allName, 2, 2);
-                                TreeNode dNode = this.addedNode;
-                                dNode.Tag = dir + @"\";
+                                this.addedNode.Tag = dir + @"\";
                             }
                             continue;
                         }
@@ -263,10 +259,10 @@ namespace EvolutionMailMigrator
                         break;
 
                     string fname = string.Empty;
-                    int indd = dir.ToString().LastIndexOf('\\');
+                    int indd = dir.LastIndexOf('\\');
                     if (indd != -1)
                     {
-                        fname = dir.ToString().Substring(indd + 1);
+                        fname = dir.Substring(indd + 1);
                     }
 
                     try
@@ -341,8 +337,7 @@ namespace EvolutionMailMigrator
                                         {
                                             try
                                             {
-                                                string dd = dir2;
-                                                files1 = Directory.GetFiles(dd,
+                                                files1 = Directory.GetFiles(dir2,
                                                     "*", SearchOption.TopDirectoryOnly);
                                                 count += files1.Length;
                                             }
@@ -361,8 +356,7 @@ namespace EvolutionMailMigrator
                                         {
                                             try
                                             {
-                                                string dd = dir2;
-                                                files1 = Directory.GetFiles(dd,
+                                                files1 = Directory.GetFiles(dir2,
                                                     "*", SearchOption.TopDirectoryOnly);
                                                 count += files1.Length;
                                             }
@@ -381,8 +375,7 @@ namespace EvolutionMailMigrator
                                         {
                                             try
                                             {
-                                                string dd = dir2;
-                                                files1 = Directory.GetFiles(dd,
+                                                files1 = Directory.GetFiles(dir2,
                                                     "*", SearchOption.TopDirectoryOnly);
                                                 count += files1.Length;
                                             }
@@ -531,7 +524,7 @@ namespace EvolutionMailMigrator
 
                 if (srcFileTree == false)
                 {
-                    treeView1.Invoke(new Add(AddNode), null, System.Environment.MachineName, 0, 0);
+                    treeView1.Invoke(new Add(AddNode), null, Environment.MachineName, 0, 0);
                     rootNode = this.addedNode;
 
                     string count = string.Empty;
@@ -580,7 +573,6 @@ namespace EvolutionMailMigrator
                 }
                 else
                 {
-                    string topMostFolder = string.Empty;
                     string[] list2 = openMBOXFileDialog1.FileNames;
                     // As in FillNodes, Mono's '/'-joined paths are read in the backslash form.
                     list2 = Array.ConvertAll(list2, p => p.Replace(Path.DirectorySeparatorChar, '\\'));
@@ -588,16 +580,14 @@ namespace EvolutionMailMigrator
                     // With no files chosen, nothing is added and TreeFillCompleted is not called.
                     if (list2.Length > 0)
                     {
-                        string dirr = string.Empty;
-                        int ind = list2[0].ToString().LastIndexOf('\\');
+                        int ind = list2[0].LastIndexOf('\\');
                         if (ind != -1)
                         {
-                            dirr = list2[0].ToString().Substring(0, ind + 1);
                             // All chosen files are taken to share the folder of the first one,
                             // which becomes strSourceDirectory and the single source node.
-                            strSourceDirectory = list2[0].ToString().Substring(0, ind);
+                            strSourceDirectory = list2[0].Substring(0, ind);
 
-                            treeView1.Invoke(new Add(AddNode), null, System.Environment.MachineName, 0, 0);
+                            treeView1.Invoke(new Add(AddNode), null, Environment.MachineName, 0, 0);
                             TreeNode rootNodeMbox = this.addedNode;
                             treeView1.Invoke(new Add(AddNode), rootNodeMbox, strSourceDirectory, 2, 2);
                             rootNode = this.addedNode;
@@ -615,10 +605,10 @@ namespace EvolutionMailMigrator
                                 string mbox = list2[kk];
 
                                 string mboxName = string.Empty;
-                                int ii = mbox.ToString().LastIndexOf('\\');
+                                int ii = mbox.LastIndexOf('\\');
                                 if (ii != -1)
                                 {
-                                    mboxName = mbox.ToString().Substring(ii + 1);
+                                    mboxName = mbox.Substring(ii + 1);
                                 }
                                 // A name longer than five characters ending exactly in ".mbox" is
                                 // shown without the extension. The match is case-sensitive. A bare
@@ -644,8 +634,7 @@ namespace EvolutionMailMigrator
                                 if (issFile == true)
                                 {
                                     treeView1.Invoke(new Add(AddNode), rootNode, mboxName, 23, 23);
-                                    TreeNode dNode = this.addedNode;
-                                    dNode.Tag = mbox;
+                                    this.addedNode.Tag = mbox;
                                 }
                             }
                         }
