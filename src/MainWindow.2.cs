@@ -55,7 +55,7 @@ namespace EvolutionMailMigrator
                     {
                     }
 
-                    bool success = false;
+                    bool allNodeLevel = false;
                     if (splitImportByFolder == true)
                     {
                         // The shallow folder tree has the machine node at level 0 and the source
@@ -82,7 +82,7 @@ namespace EvolutionMailMigrator
                         // maildir "ALL" handling. Deeper cur, new and tmp parts fall through and
                         // are listed as ordinary folders.
                         if (RootNode.Level == 2)
-                            success = true;
+                            allNodeLevel = true;
                     }
                     else
                     {
@@ -91,10 +91,10 @@ namespace EvolutionMailMigrator
                         // in.
                         if (strSourceDirectory == strSourcePath)
                         {
-                            success = true;
+                            allNodeLevel = true;
                         }
                     }
-                    if (success == true)
+                    if (allNodeLevel == true)
                     {
                         // The subfolder is a maildir part (cur, new or tmp), so strSourcePath
                         // itself holds mail. It is shown as one "ALL N items" node, and the loop
@@ -212,8 +212,8 @@ namespace EvolutionMailMigrator
                             dir = strSourcePath + @"\";
                             string allName = "ALL " + " " + count + " items";
 
-                            string searchMbox = "ALL " + " ";
-                            bool foundMbox = false;
+                            string searchAll = "ALL " + " ";
+                            bool foundAll = false;
                             // The "ALL" node is matched by its name up to the count, because the
                             // count is part of the name. A folder's label has one space after the
                             // folder name, so a folder named e.g. "All Mail" is not taken. Since
@@ -222,15 +222,15 @@ namespace EvolutionMailMigrator
                             for (int kk = 0; kk < RootNode.Nodes.Count; kk++)
                             {
                                 string key = RootNode.Nodes[kk].Name;
-                                if (key.IndexOf(searchMbox, 0, StringComparison.OrdinalIgnoreCase) == 0)
+                                if (key.IndexOf(searchAll, 0, StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    foundMbox = true;
+                                    foundAll = true;
                                     RootNode.Nodes[kk].Tag = dir + @"\";
                                     break;
                                 }
                             }
 
-                            if (foundMbox == false)
+                            if (foundAll == false)
                             {
                                 // Invoke runs AddNode on the UI thread and waits for it. The new node
                                 // is then read back from this.addedNode, so that read must stay
@@ -259,30 +259,30 @@ namespace EvolutionMailMigrator
                         break;
 
                     string fname = string.Empty;
-                    int indd = dir.LastIndexOf('\\');
-                    if (indd != -1)
+                    int separator = dir.LastIndexOf('\\');
+                    if (separator != -1)
                     {
-                        fname = dir.Substring(indd + 1);
+                        fname = dir.Substring(separator + 1);
                     }
 
                     try
                     {
-                        string[] files1 = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+                        string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
                         bool foundOne = false;
-                        for (int i = 0; i < files1.Length; i++)
+                        for (int i = 0; i < files.Length; i++)
                         {
                             if (stopMigration)
                                 break;
-                            string f = files1[i];
-                            bool issFile = false;
+                            string f = files[i];
+                            bool supported = false;
                             try
                             {
-                                issFile = IsFormatSupported(f);
+                                supported = IsFormatSupported(f);
                             }
                             catch
                             {
                             }
-                            if (issFile == true)
+                            if (supported == true)
                             {
                                 foundOne = true;
                                 break;
@@ -305,27 +305,27 @@ namespace EvolutionMailMigrator
                                 {
                                     if (Directory.Exists(dir + @"\cur"))
                                     {
-                                        files1 = Directory.GetFiles(dir + @"\cur",
+                                        files = Directory.GetFiles(dir + @"\cur",
                                             "*", SearchOption.TopDirectoryOnly);
-                                        count += files1.Length;
+                                        count += files.Length;
                                     }
                                 }
                                 else if (cc == 2)
                                 {
                                     if (Directory.Exists(dir + @"\new"))
                                     {
-                                        files1 = Directory.GetFiles(dir + @"\new",
+                                        files = Directory.GetFiles(dir + @"\new",
                                             "*", SearchOption.TopDirectoryOnly);
-                                        count += files1.Length;
+                                        count += files.Length;
                                     }
                                 }
                                 else if (cc == 3)
                                 {
                                     if (Directory.Exists(dir + @"\tmp"))
                                     {
-                                        files1 = Directory.GetFiles(dir + @"\tmp",
+                                        files = Directory.GetFiles(dir + @"\tmp",
                                             "*", SearchOption.TopDirectoryOnly);
-                                        count += files1.Length;
+                                        count += files.Length;
                                     }
                                 }
                                 else if (cc == 4)
@@ -337,9 +337,9 @@ namespace EvolutionMailMigrator
                                         {
                                             try
                                             {
-                                                files1 = Directory.GetFiles(dir2,
+                                                files = Directory.GetFiles(dir2,
                                                     "*", SearchOption.TopDirectoryOnly);
-                                                count += files1.Length;
+                                                count += files.Length;
                                             }
                                             catch
                                             {
@@ -356,9 +356,9 @@ namespace EvolutionMailMigrator
                                         {
                                             try
                                             {
-                                                files1 = Directory.GetFiles(dir2,
+                                                files = Directory.GetFiles(dir2,
                                                     "*", SearchOption.TopDirectoryOnly);
-                                                count += files1.Length;
+                                                count += files.Length;
                                             }
                                             catch
                                             {
@@ -375,9 +375,9 @@ namespace EvolutionMailMigrator
                                         {
                                             try
                                             {
-                                                files1 = Directory.GetFiles(dir2,
+                                                files = Directory.GetFiles(dir2,
                                                     "*", SearchOption.TopDirectoryOnly);
-                                                count += files1.Length;
+                                                count += files.Length;
                                             }
                                             catch
                                             {
@@ -403,7 +403,7 @@ namespace EvolutionMailMigrator
                             folderName = folderName.Replace(".", "");
                         }
 
-                        TreeNode j = null;
+                        TreeNode folderNode = null;
                         string fullname = folderName;
                         // Create hierarchical structure
                         int pos = fullname.IndexOf('\\');
@@ -418,7 +418,7 @@ namespace EvolutionMailMigrator
                                     string dirName = fullname.Substring(0, pos);
                                     fullname = fullname.Remove(0, pos + 1);
 
-                                    bool foundOne1 = false;
+                                    bool foundPart = false;
                                     // Each part is first sought among RootNode's children. Only
                                     // when that fails, and a deeper node has been reached, is it
                                     // sought among that node's children.
@@ -427,27 +427,27 @@ namespace EvolutionMailMigrator
                                         string key = RootNode.Nodes[kk].Name;
                                         if (key.IndexOf(dirName, 0, StringComparison.OrdinalIgnoreCase) == 0)
                                         {
-                                            foundOne1 = true;
+                                            foundPart = true;
                                             node = RootNode.Nodes[kk];
                                             break;
                                         }
                                     }
 
-                                    if (foundOne1 == false && node != RootNode)
+                                    if (foundPart == false && node != RootNode)
                                     {
                                         for (int kk = 0; kk < node.Nodes.Count; kk++)
                                         {
                                             string key = node.Nodes[kk].Name;
                                             if (key.IndexOf(dirName, 0, StringComparison.OrdinalIgnoreCase) == 0)
                                             {
-                                                foundOne1 = true;
+                                                foundPart = true;
                                                 node = node.Nodes[kk];
                                                 break;
                                             }
                                         }
                                     }
 
-                                    if (foundOne1 == false)
+                                    if (foundPart == false)
                                     {
                                         treeView1.Invoke(new Add(AddNode), node, dirName, 2, 2);
                                         TreeNode dNode = this.addedNode;
@@ -464,8 +464,8 @@ namespace EvolutionMailMigrator
                                     if (RootNode.Nodes.ContainsKey(fullname) == false)
                                     {
                                         treeView1.Invoke(new Add(AddNode), node, fullname, 2, 2);
-                                        j = this.addedNode;
-                                        j.Tag = dir + @"\";
+                                        folderNode = this.addedNode;
+                                        folderNode.Tag = dir + @"\";
                                     }
                                     break;
                                 }
@@ -475,30 +475,30 @@ namespace EvolutionMailMigrator
                         {
                             // A node with the same label, in any case, is reused, so folders of one
                             // name met again through an "mbox" folder merge into one node.
-                            bool foundMbox = false;
+                            bool foundFolder = false;
                             for (int kk = 0; kk < RootNode.Nodes.Count; kk++)
                             {
                                 string key = RootNode.Nodes[kk].Name;
                                 if (string.Equals(key, folderName, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    foundMbox = true;
-                                    j = RootNode.Nodes[kk];
+                                    foundFolder = true;
+                                    folderNode = RootNode.Nodes[kk];
                                     break;
                                 }
                             }
-                            if (foundMbox == false)
+                            if (foundFolder == false)
                             {
                                 treeView1.Invoke(new Add(AddNode), RootNode, folderName, 2, 2);
-                                j = this.addedNode;
+                                folderNode = this.addedNode;
                                 // The Tag holds the folder path followed by a backslash. It is the
                                 // value later read as this node's source.
-                                j.Tag = dir + @"\";
+                                folderNode.Tag = dir + @"\";
                             }
                         }
-                        // Recursion happens whether the node was new or reused. If j was never
-                        // set, the recursive call gets null, and the exception this raises is
+                        // Recursion happens whether the node was new or reused. If folderNode was
+                        // never set, the recursive call gets null, and the exception this raises is
                         // swallowed there.
-                        FillNodes(dir, j);
+                        FillNodes(dir, folderNode);
                     }
                     catch
                     {
@@ -527,40 +527,40 @@ namespace EvolutionMailMigrator
                     treeView1.Invoke(new Add(AddNode), null, Environment.MachineName, 0, 0);
                     rootNode = this.addedNode;
 
-                    string count = string.Empty;
+                    string sourceLabel = string.Empty;
 
                     try
                     {
                         // Only supported files directly in the source folder count toward the
                         // source node's label. Subfolders are counted by FillNodes.
-                        string[] filecount = Directory.GetFiles(strSourceDirectory, "*", SearchOption.TopDirectoryOnly);
+                        string[] files = Directory.GetFiles(strSourceDirectory, "*", SearchOption.TopDirectoryOnly);
                         int cnt = 0;
-                        for (int i = 0; i < filecount.Length; i++)
+                        for (int i = 0; i < files.Length; i++)
                         {
-                            string file = filecount[i];
-                            bool issFile = false;
+                            string file = files[i];
+                            bool supported = false;
                             try
                             {
-                                issFile = IsFormatSupported(file);
+                                supported = IsFormatSupported(file);
                             }
                             catch
                             {
                             }
-                            if (issFile == true)
+                            if (supported == true)
                             {
                                 cnt++;
                             }
                         }
 
-                        count = strSourceDirectory + " " + cnt + " items";
+                        sourceLabel = strSourceDirectory + " " + cnt + " items";
                     }
                     catch
                     {
                         // If the folder cannot be listed, the node is labelled with the bare path.
-                        count = strSourceDirectory;
+                        sourceLabel = strSourceDirectory;
                     }
 
-                    treeView1.Invoke(new Add(AddNode), rootNode, count, 2, 2);
+                    treeView1.Invoke(new Add(AddNode), rootNode, sourceLabel, 2, 2);
 
                     rootNode = this.addedNode;
                     // The source node's Tag is strSourceDirectory, while the scan starts from
@@ -573,23 +573,23 @@ namespace EvolutionMailMigrator
                 }
                 else
                 {
-                    string[] list2 = openMBOXFileDialog1.FileNames;
+                    string[] fileNames = openMBOXFileDialog1.FileNames;
                     // As in FillNodes, Mono's '/'-joined paths are read in the backslash form.
-                    list2 = Array.ConvertAll(list2, p => p.Replace(Path.DirectorySeparatorChar, '\\'));
-                    int mcount = list2.Length;
+                    fileNames = Array.ConvertAll(fileNames, p => p.Replace(Path.DirectorySeparatorChar, '\\'));
+                    int mcount = fileNames.Length;
                     // With no files chosen, nothing is added and TreeFillCompleted is not called.
-                    if (list2.Length > 0)
+                    if (fileNames.Length > 0)
                     {
-                        int ind = list2[0].LastIndexOf('\\');
+                        int ind = fileNames[0].LastIndexOf('\\');
                         if (ind != -1)
                         {
                             // All chosen files are taken to share the folder of the first one,
                             // which becomes strSourceDirectory and the single source node.
-                            strSourceDirectory = list2[0].Substring(0, ind);
+                            strSourceDirectory = fileNames[0].Substring(0, ind);
 
                             treeView1.Invoke(new Add(AddNode), null, Environment.MachineName, 0, 0);
-                            TreeNode rootNodeMbox = this.addedNode;
-                            treeView1.Invoke(new Add(AddNode), rootNodeMbox, strSourceDirectory, 2, 2);
+                            TreeNode machineNode = this.addedNode;
+                            treeView1.Invoke(new Add(AddNode), machineNode, strSourceDirectory, 2, 2);
                             rootNode = this.addedNode;
                             rootNode.Tag = strSourceDirectory;
 
@@ -602,7 +602,7 @@ namespace EvolutionMailMigrator
 
                             for (int kk = 0; kk < mcount; kk++)
                             {
-                                string mbox = list2[kk];
+                                string mbox = fileNames[kk];
 
                                 string mboxName = string.Empty;
                                 int ii = mbox.LastIndexOf('\\');
@@ -620,10 +620,10 @@ namespace EvolutionMailMigrator
                                     if (endstr == ".mbox") mboxName = mboxName.Replace(".mbox", "");
                                 }
 
-                                bool issFile = false;
+                                bool supported = false;
                                 try
                                 {
-                                    issFile = IsFormatSupported(mbox);
+                                    supported = IsFormatSupported(mbox);
                                 }
                                 catch
                                 {
@@ -631,7 +631,7 @@ namespace EvolutionMailMigrator
                                 // Unsupported files, or ones whose check throws, are left out
                                 // silently. Supported ones get image 23 and carry their full path
                                 // in Tag.
-                                if (issFile == true)
+                                if (supported == true)
                                 {
                                     treeView1.Invoke(new Add(AddNode), rootNode, mboxName, 23, 23);
                                     this.addedNode.Tag = mbox;
@@ -641,7 +641,7 @@ namespace EvolutionMailMigrator
 
                         // The dialog's FileName is reset to the first chosen file, and that is
                         // what fileNameStarBook1 takes.
-                        openMBOXFileDialog1.FileName = list2[0];
+                        openMBOXFileDialog1.FileName = fileNames[0];
                         this.fileNameStarBook1 = openMBOXFileDialog1.FileName;
                         TreeFillCompleted();
                     }
