@@ -450,10 +450,10 @@ namespace EvolutionMailMigrator
                                     if (foundPart == false)
                                     {
                                         treeView1.Invoke(new Add(AddNode), node, dirName, 2, 2);
-                                        TreeNode dNode = this.addedNode;
-                                        dNode.Tag = string.Empty;
+                                        TreeNode partNode = this.addedNode;
+                                        partNode.Tag = string.Empty;
                                         folderName = folderName.Replace(dirName + @"\", "");
-                                        node = dNode;
+                                        node = partNode;
                                     }
                                 }
                                 else
